@@ -27,6 +27,16 @@ public static class GlobaleData
     public static Vector3[] rotates = { new Vector3(0, 0, 0), new Vector3(0, 0, -60), new Vector3(0, 0, -120),
     new Vector3(0, 0, -180), new Vector3(0, 0, -240) ,new Vector3(0, 0, -300),new Vector3(0, 0, 0)};
 
+    /// <summary>
+    /// Slot index's corner position, at a circumradius of cellSize (the distance between wheel
+    /// centres), and its rotation.
+    /// </summary>
+    public static void GetCellInfo(out Vector2 position, out Vector3 rotate, float cellSize, int index)
+    {
+        position = corners[index] * (cellSize * 0.5f);
+        rotate = rotates[index];
+    }
+
     public static Color GetColorBuyCellType(int type)
     {
         // The values are on a 0..255 scale and are divided by 255 on return. A type above 13

@@ -1,0 +1,5 @@
+public enum AdsType
+{
+    AdsType_rewardAd,
+    AdsType_fullScreenVideoAd,
+}

@@ -1,0 +1,5 @@
+public enum GameMode
+{
+    GameMode_001,
+    GameMode_002,
+}
