@@ -53,27 +53,14 @@ public class BgGrid : MonoBehaviour
         // / 1.4 = 750.
         w = (bgHeight - (gridBetGap + immHitHeight)) / (1.0f + verticalScale);
         float bgWidth = w;
-        int cellWidth = width;
 
 
         float cellSize = bgWidth / (rowCount * 1f);
         float cellSmallHeight = bgWidth * verticalScale;
-        float y0 = -bgWidth * 0.5f;
         // Undoes the canvas scale so that layout values work in screen pixels.
         transform.localScale = new Vector3(1.0f / scaleFactor, 1.0f / scaleFactor,
             1);
 
-        float smallCellSize = cellSize;
-        int maxLine = 2;
-
-        float width1 = smallCellSize;
-        float height1 = cellSize * 0.5f * 1.732f;
-
-        float startY = maxLine * height1;
-
-
-        int[] arrayS = { 3, 4, 5, 4, 3 };
-        List<Vector2> positionArray = new List<Vector2>();
         // The target grid uses the same row count as the board, fitted to the target strip height,
         // so its tiles are smaller.
         float secondScale = cellSmallHeight / (rowCount * 1.0f);
@@ -104,13 +91,10 @@ public class BgGrid : MonoBehaviour
     void CreateGrid(float y0, Transform parent, float cellSize,
         List<RotateNode> vrotatelist, Dictionary<int, BgGridCell> vcellList)
     {
-        float smallCellSize = cellSize;
         int maxLine = 2;
 
-        float width1 = smallCellSize;
+        float width1 = cellSize;
         float height1 = cellSize * 0.5f * 1.732f;
-
-        float startY = y0;
 
 
         int[] arrayS = { 3, 4, 5, 4, 3 };
@@ -121,13 +105,13 @@ public class BgGrid : MonoBehaviour
         {
             int index = (maxLine - k);
             int cellCount = arrayS[index];
-            float ty = startY - index * height1;
+            float ty = y0 - index * height1;
             float offx = 1;
             // Centres each row. An even count shifts it by half a cell, so 4 cells sit at -1.5,
             // -0.5, 0.5 and 1.5 widths.
             if (cellCount % 2 == 0)
             {
-                offx = -((cellCount / 2) - 0.5f) * ((int)width1); ;
+                offx = -((cellCount / 2) - 0.5f) * ((int)width1);
             }
             else
             {
@@ -708,8 +692,6 @@ new Vector2Int(2,3),
         if (isCheck)
         {
             node.transform.Rotate(0, 0, -60, Space.Self);
-            int result = Mathf.Abs(Mathf.RoundToInt(
-            node.transform.localRotation.eulerAngles.z));
         }
 
         //让cell 向上修改cell信息

@@ -33,8 +33,7 @@ public class BgGridCell : MonoBehaviour
 
     public void SetContenSize(float w)
     {
-        GameObject uiObject = gameObject;
-        uiObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
+        gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
     }
 
     public void TouchCellEvent()

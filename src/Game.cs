@@ -130,7 +130,7 @@ public class Game : MonoBehaviour
                 {
                     return;
                 }
-                index = answerList.Count - 1; ;
+                index = answerList.Count - 1;
                 info = answerList[index];
             }
             Debug.Log(string.Format("step= {0}, rotateIndex ={1},curNeedSize={2}", answerList.Count, info.rotateNode.rotateIndex, info.needRotateCount));

@@ -15,9 +15,7 @@ public static class GameData
     {
 
         // Defaults to 1, so sound is on until it is set.
-        int result = 1;
-        result = PlayerPrefs.GetInt(GetSoundKey(), 1);
-        return result;
+        return PlayerPrefs.GetInt(GetSoundKey(), 1);
     }
     public static void SetSoundState(int type)
     {
@@ -41,10 +39,8 @@ public static class GameData
 
     static public int GetSavePassId(GameMode mode) 
     {
-        int result = 1;
         // Defaults to 1, so the first level is unlocked on a fresh install.
-        result = PlayerPrefs.GetInt(GetDataKey(mode),1);
-        return result;
+        return PlayerPrefs.GetInt(GetDataKey(mode),1);
     }
 
     /// <summary>

@@ -17,8 +17,7 @@ public class RotateNode : MonoBehaviour
 
     public void SetContenSize(float w)
     {
-        GameObject uiObject = gameObject;
-        uiObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
+        gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
     }
 
     /// <summary>
