@@ -35,7 +35,7 @@ public class BgGrid : MonoBehaviour
         //转盘与demo的间隔
         float gridBetGap = 150;
         float immHitHeight = 100;
-        int rowCount = 6;
+        int rowCount = GlobaleData.row;
         int width = Screen.width;
         int height = Screen.height;
 
@@ -55,7 +55,7 @@ public class BgGrid : MonoBehaviour
         float bgWidth = w;
 
 
-        float cellSize = bgWidth / (rowCount * 1f);
+        float cellSize = bgWidth / rowCount;
         float cellSmallHeight = bgWidth * verticalScale;
         // Undoes the canvas scale so that layout values work in screen pixels.
         transform.localScale = new Vector3(1.0f / scaleFactor, 1.0f / scaleFactor,
@@ -63,7 +63,7 @@ public class BgGrid : MonoBehaviour
 
         // The target grid uses the same row count as the board, fitted to the target strip height,
         // so its tiles are smaller.
-        float secondScale = cellSmallHeight / (rowCount * 1.0f);
+        float secondScale = cellSmallHeight / rowCount;
 
         RectTransform r1 = demoNode.GetComponent<RectTransform>();
 
@@ -94,7 +94,7 @@ public class BgGrid : MonoBehaviour
         int maxLine = 2;
 
         float width1 = cellSize;
-        float height1 = cellSize * 0.5f * 1.732f;
+        float height1 = cellSize * 0.5f * GlobaleData.sqrt_3;
 
 
         int[] arrayS = { 3, 4, 5, 4, 3 };
