@@ -31,7 +31,7 @@ public class BgGrid : MonoBehaviour
         //demo与游戏世界的间隔
         float demoGapHeight = 60;
         //demo包围盒高度
-        float demoBgHeigtht = demoGridHeight + demoGapHeight;
+        float demoBgHeight = demoGridHeight + demoGapHeight;
         //转盘与demo的间隔
         float gridBetGap = 150;
         float immHitHeight = 100;
@@ -47,7 +47,7 @@ public class BgGrid : MonoBehaviour
         float w = (width - 2 * horGap);
         float bgHeight = w + w * verticalScale + gridBetGap + immHitHeight;
         // The board never takes more than the screen height minus the target area.
-        bgHeight = Mathf.Min(bgHeight, height - demoBgHeigtht);
+        bgHeight = Mathf.Min(bgHeight, height - demoBgHeight);
         // Recomputes the width from the clamped height. For example, with w = 1000, the parts 1000
         // + 400 + 150 + 100 come to 1650. If the height is clamped to 1300, w becomes (1300 - 250)
         // / 1.4 = 750.
@@ -139,7 +139,7 @@ public class BgGrid : MonoBehaviour
                 {
                     BgGridCell item2 =
                         Instantiate<BgGridCell>(cellPrefab, parent);
-                    item2.SetContenSize(cellSize * 0.9f);
+                    item2.SetContentSize(cellSize * 0.9f);
                     item2.bgGrid = this;
                     item2.CellKey = cellIndex;
                     item2.CellType = 0;
@@ -169,7 +169,7 @@ public class BgGrid : MonoBehaviour
         for (int m = 0; m < vrotatelist.Count; m++)
         {
             RotateNode item3 = vrotatelist[m];
-            item3.SetContenSize(cellSize * 0.6f);
+            item3.SetContentSize(cellSize * 0.6f);
             // Parenting happens after all tiles are created so that wheels draw above the tiles.
             item3.transform.parent = parent;
             RectTransform uitran = item3.GetComponent<RectTransform>();
@@ -703,7 +703,7 @@ new Vector2Int(2,3),
         Vector3 localP = item.transform.localPosition;
         // The first slot's transform is saved now, because the loop overwrites it before the last
         // tile needs it.
-        Quaternion lcoalR = item.transform.localRotation;
+        Quaternion localR = item.transform.localRotation;
 
         for (int i = 0; i < node.childKey.Count; i++)
         {
@@ -713,7 +713,7 @@ new Vector2Int(2,3),
             BgGridCell curCell = cellDict[curKey];
             BgGridCell nextCell = cellDict[nextKey];
 
-            RotateNodeFormTo(curCell, nextCell);
+            RotateNodeFromTo(curCell, nextCell);
 
             cellList.Add(curCell);
 
@@ -721,7 +721,7 @@ new Vector2Int(2,3),
             {
                 //修改最后一个cell的信息
                 curCell.transform.localPosition = localP;
-                curCell.transform.localRotation = lcoalR;
+                curCell.transform.localRotation = localR;
                 curCell.CellKey = keyFirst;
             }
         }
@@ -746,7 +746,7 @@ new Vector2Int(2,3),
     }
 
     //cell原型由from 修改为to
-    void RotateNodeFormTo(BgGridCell from, BgGridCell to)
+    void RotateNodeFromTo(BgGridCell from, BgGridCell to)
     {
         from.transform.localPosition = to.transform.localPosition;
         from.transform.localRotation = to.transform.localRotation;

@@ -28,10 +28,10 @@ public class BgGridCell : MonoBehaviour
 
     void UpdateColor(int type)
     {
-        this.GetComponent<Image>().color = GlobaleData.GetColorBuyCellType(type);
+        this.GetComponent<Image>().color = GlobaleData.GetColorByCellType(type);
     }
 
-    public void SetContenSize(float w)
+    public void SetContentSize(float w)
     {
         gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
     }

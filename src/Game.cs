@@ -99,7 +99,7 @@ public class Game : MonoBehaviour
     }
 
 
-    void ReseatAnswerList()
+    void ResetAnswerList()
     {
         answerList.Clear();
     }
@@ -165,7 +165,7 @@ public class Game : MonoBehaviour
     {
         playUI.ResetPlayArr();
 
-        ReseatAnswerList();
+        ResetAnswerList();
 
         answerNextbtn.gameObject.SetActive(true);
 

@@ -37,7 +37,7 @@ public static class GlobaleData
         rotate = rotates[index];
     }
 
-    public static Color GetColorBuyCellType(int type)
+    public static Color GetColorByCellType(int type)
     {
         // The values are on a 0..255 scale and are divided by 255 on return. A type above 13
         // throws.

@@ -15,7 +15,7 @@ public class RotateNode : MonoBehaviour
         childKey.Add(key);
     }
 
-    public void SetContenSize(float w)
+    public void SetContentSize(float w)
     {
         gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(w, w);
     }
