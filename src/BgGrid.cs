@@ -65,10 +65,10 @@ public class BgGrid : MonoBehaviour
         // so its tiles are smaller.
         float secondScale = cellSmallHeight / rowCount;
 
-        RectTransform r1 = demoNode.GetComponent<RectTransform>();
+        RectTransform demoRect = demoNode.GetComponent<RectTransform>();
 
         Vector2 demoPoint = new Vector2(0f, height * 0.5f - gridBetGap);
-        r1.anchoredPosition = demoPoint;
+        demoRect.anchoredPosition = demoPoint;
         float demoY = -secondScale;
         // The target grid is built first. Its cell keys use the same 0..53 numbering as the board,
         // which IsWin relies on.
@@ -93,38 +93,37 @@ public class BgGrid : MonoBehaviour
     {
         int maxLine = 2;
 
-        float width1 = cellSize;
-        float height1 = cellSize * 0.5f * GlobaleData.sqrt_3;
+        float rowHeight = cellSize * 0.5f * GlobaleData.sqrt_3;
 
 
-        int[] arrayS = { 3, 4, 5, 4, 3 };
+        int[] rowSizes = { 3, 4, 5, 4, 3 };
         List<Vector2> positionArray = new List<Vector2>();
         int i = 0;
         int cellIndex = 0;
         for (int k = maxLine; -maxLine <= k; k--)
         {
             int index = (maxLine - k);
-            int cellCount = arrayS[index];
-            float ty = y0 - index * height1;
+            int cellCount = rowSizes[index];
+            float ty = y0 - index * rowHeight;
             float offx = 1;
             // Centres each row. An even count shifts it by half a cell, so 4 cells sit at -1.5,
             // -0.5, 0.5 and 1.5 widths.
             if (cellCount % 2 == 0)
             {
-                offx = -((cellCount / 2) - 0.5f) * ((int)width1);
+                offx = -((cellCount / 2) - 0.5f) * ((int)cellSize);
             }
             else
             {
-                offx = -(cellCount - 1) / 2 * ((int)width1);
+                offx = -(cellCount - 1) / 2 * ((int)cellSize);
             }
 
             for (int n = 0; n < cellCount; n++)
             {
-                RotateNode item1 = Instantiate<RotateNode>(rotateNodePrefab);
-                Vector2 pointV = new Vector2(offx + width1 * n, ty);
-                item1.bgGrid = this;
-                item1.rotateIndex = i;
-                vrotatelist.Add(item1);
+                RotateNode rotateNode = Instantiate<RotateNode>(rotateNodePrefab);
+                Vector2 pointV = new Vector2(offx + cellSize * n, ty);
+                rotateNode.bgGrid = this;
+                rotateNode.rotateIndex = i;
+                vrotatelist.Add(rotateNode);
                 positionArray.Add(pointV);
 
                 Vector2Int vecInfo;
@@ -137,27 +136,27 @@ public class BgGrid : MonoBehaviour
                 int max = vecInfo.y;
                 for (int j = min; j <= max; j++)
                 {
-                    BgGridCell item2 =
+                    BgGridCell cell =
                         Instantiate<BgGridCell>(cellPrefab, parent);
-                    item2.SetContentSize(cellSize * 0.9f);
-                    item2.bgGrid = this;
-                    item2.CellKey = cellIndex;
-                    item2.CellType = 0;
+                    cell.SetContentSize(cellSize * 0.9f);
+                    cell.bgGrid = this;
+                    cell.CellKey = cellIndex;
+                    cell.CellType = 0;
 
-                    RectTransform uitran2 = item2.GetComponent<RectTransform>();
+                    RectTransform cellRect = cell.GetComponent<RectTransform>();
 
-                    Vector2 v0;
-                    Vector3 r0;
-                    // v0 is not used. Only the rotation for slot j is applied, and the tile keeps
-                    // the wheel's centre position.
-                    GlobaleData.GetCellInfo(out v0, out r0, cellSize, j);
+                    Vector2 position;
+                    Vector3 rotate;
+                    // position is not used. Only the rotation for slot j is applied, and the tile
+                    // keeps the wheel's centre position.
+                    GlobaleData.GetCellInfo(out position, out rotate, cellSize, j);
 
-                    uitran2.anchoredPosition = pointV;
-                    uitran2.localRotation = Quaternion.Euler(r0.x, r0.y, r0.z);
+                    cellRect.anchoredPosition = pointV;
+                    cellRect.localRotation = Quaternion.Euler(rotate.x, rotate.y, rotate.z);
 
                     // Dictionary.Add throws on a duplicate key, so cellIndex must stay unique
                     // within each grid.
-                    vcellList.Add(cellIndex, item2);
+                    vcellList.Add(cellIndex, cell);
                     cellIndex += 1;
                 }
 
@@ -168,14 +167,14 @@ public class BgGrid : MonoBehaviour
         //设置转盘
         for (int m = 0; m < vrotatelist.Count; m++)
         {
-            RotateNode item3 = vrotatelist[m];
-            item3.SetContentSize(cellSize * 0.6f);
+            RotateNode rotateNode = vrotatelist[m];
+            rotateNode.SetContentSize(cellSize * 0.6f);
             // Parenting happens after all tiles are created so that wheels draw above the tiles.
-            item3.transform.parent = parent;
-            RectTransform uitran = item3.GetComponent<RectTransform>();
-            uitran.anchoredPosition = positionArray[m];
+            rotateNode.transform.parent = parent;
+            RectTransform rotateRect = rotateNode.GetComponent<RectTransform>();
+            rotateRect.anchoredPosition = positionArray[m];
 
-            GetRotateNodeChild(item3, m);
+            GetRotateNodeChild(rotateNode, m);
         }
     }
 
@@ -377,9 +376,9 @@ new Vector2Int(2,3),
 
         foreach (var item in cellDemoDict)
         {
-            int key = GetCellTypeByCellKey(item.Key);
+            int type = GetCellTypeByCellKey(item.Key);
 
-            item.Value.CellType = key;
+            item.Value.CellType = type;
         }
     }
 
@@ -396,9 +395,9 @@ new Vector2Int(2,3),
 
         foreach (var item in cellDict)
         {
-            int key = GetCellTypeByCellKey(item.Key);
+            int type = GetCellTypeByCellKey(item.Key);
 
-            item.Value.CellType = key;
+            item.Value.CellType = type;
         }
     }
 
@@ -769,8 +768,8 @@ new Vector2Int(2,3),
         {
             BgGridCell targetCell = item.Value;
             // Throws if a target key is missing from the board dictionary.
-            BgGridCell targetCell1 = cellDict[targetCell.CellKey];
-            if (targetCell.CellType != targetCell1.CellType)
+            BgGridCell boardCell = cellDict[targetCell.CellKey];
+            if (targetCell.CellType != boardCell.CellType)
             {
                 return false;
             }

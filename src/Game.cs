@@ -170,20 +170,20 @@ public class Game : MonoBehaviour
         answerNextbtn.gameObject.SetActive(true);
 
 
-        List<RotateNode> testAnswerList = new List<RotateNode>();
+        List<RotateNode> scrambleList = new List<RotateNode>();
 
-        playUI.GetAnswerList(PassId, testAnswerList);
-        for (int i = 0; i < testAnswerList.Count; i++)
+        playUI.GetAnswerList(PassId, scrambleList);
+        for (int i = 0; i < scrambleList.Count; i++)
         {
-            RotateNode node = testAnswerList[i];
+            RotateNode node = scrambleList[i];
             if (0 < answerList.Count)
             {
-                RotateNodeInfo info1 = answerList[answerList.Count - 1];
-                if (info1.rotateNode == node)
+                RotateNodeInfo lastInfo = answerList[answerList.Count - 1];
+                if (lastInfo.rotateNode == node)
                 {
-                    int needTime = info1.needRotateCount;
+                    int needTime = lastInfo.needRotateCount;
                     needTime--;
-                    Debug.Log(string.Format("rotateIndex ={0},curNeedSize={1}", info1.rotateNode.rotateIndex, needTime));
+                    Debug.Log(string.Format("rotateIndex ={0},curNeedSize={1}", lastInfo.rotateNode.rotateIndex, needTime));
                     if (needTime < 0)
                     {
                         // Wraps the count modulo 6. For example, when a sixth repeat brings the
@@ -198,17 +198,17 @@ public class Game : MonoBehaviour
                     }
                     else
                     {
-                        info1.needRotateCount = needTime;
-                        answerList[answerList.Count - 1] = info1;
+                        lastInfo.needRotateCount = needTime;
+                        answerList[answerList.Count - 1] = lastInfo;
                     }
 
                 }
                 else
                 {
-                    RotateNodeInfo info2;
-                    info2.needRotateCount = 5;
-                    info2.rotateNode = node;
-                    answerList.Add(info2);
+                    RotateNodeInfo newInfo;
+                    newInfo.needRotateCount = 5;
+                    newInfo.rotateNode = node;
+                    answerList.Add(newInfo);
                 }
             }
             else
