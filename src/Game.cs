@@ -147,8 +147,7 @@ public class Game : MonoBehaviour
                 }
                 else
                 {
-                    // RotateNodeInfo is assigned by fields without new, so it is a struct. The
-                    // changed copy has to be written back.
+                    // RotateNodeInfo is a struct, so the changed copy has to be written back.
                     answerList[index] = info;
                 }
             }
